@@ -159,7 +159,7 @@ namespace WebSailing
                 // The lazy match pairs percent signs left to right, so "%a%-%b%" yields "%a%" and
                 // "%b%" and the "-" stays. Matches are taken from the text before any replacement.
                 // Lookups are case-sensitive, and a missing key throws KeyNotFoundException into
-                // the catch.
+                // the catch, which removes the name from the line.
                 MatchCollection matches = new Regex("%(.+?)%").Matches(o1);
                 for (int i = 0; i < matches.Count; i++)
                 {
@@ -172,7 +172,7 @@ namespace WebSailing
                     catch
                     {
 
-                        o1.Replace("%" + key + "%", "");
+                        o1 = o1.Replace("%" + key + "%", "");
                     }
 
                 }
@@ -180,7 +180,8 @@ namespace WebSailing
             string o1_ = "";
             bool dqc = true;
             // Splitting on '%' drops every percent sign. A segment holding the "P&S?" marker is a
-            // quoted argument, so "echo %P&S?a b%" gives the tokens "echo" and "a b".
+            // quoted argument, so "echo %P&S?a b" gives the tokens "echo" and "a b". Without "@",
+            // "%P&S?a b%" is an unknown variable and was removed above.
             foreach (string s in o1.Split('%'))
             {
                 
@@ -1432,13 +1433,13 @@ namespace WebSailing
 
 
 
-                    // Ends any "%name%=" redirection, so the prompt echoed below reaches the text
-                    // box again.
-                    outp = "";
 
                     break;
             }
 
+            // Ends any "%name%=" redirection, so the prompt echoed below reaches the text
+            // box again.
+            outp = "";
 
             // Printed after every command, and this is what sets PromptText for the next line.
             Echo(CurrentDirectory + ">");

@@ -1435,6 +1435,9 @@ namespace WebSailing
             this.brows.Url = new System.Uri("http://browser-home.example/20/Home", System.UriKind.Absolute);
             this.brows.ContextMenuShowing += new System.EventHandler(this.Brows_ContextMenuShowing);
             this.brows.WindowClosing += new System.EventHandler(this.Brows_WindowClosing);
+            this.brows.CanGoBackChanged += new System.EventHandler(this.Brows_CanGoBackChanged);
+            this.brows.CanGoForwardChanged += new System.EventHandler(this.Brows_CanGoForwardChanged);
+            this.brows.NavigateError += new System.EventHandler<DORSAFEN.WebSailing.WebBrowserNavigateErrorEventArgs>(this.Brows_NavigateError);
             this.brows.DocumentCompleted += new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(this.Brows_DocumentCompleted);
             this.brows.Navigated += new System.Windows.Forms.WebBrowserNavigatedEventHandler(this.Brows_Navigated_1);
             this.brows.Navigating += new System.Windows.Forms.WebBrowserNavigatingEventHandler(this.Brows_Navigating_1);
