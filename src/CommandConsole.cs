@@ -159,7 +159,7 @@ namespace WebSailing
                 // The lazy match pairs percent signs left to right, so "%a%-%b%" yields "%a%" and
                 // "%b%" and the "-" stays. Matches are taken from the text before any replacement.
                 // Lookups are case-sensitive, and a missing key throws KeyNotFoundException into
-                // the catch, which removes the name from the line.
+                // the catch.
                 MatchCollection matches = new Regex("%(.+?)%").Matches(o1);
                 for (int i = 0; i < matches.Count; i++)
                 {
@@ -172,7 +172,7 @@ namespace WebSailing
                     catch
                     {
 
-                        o1 = o1.Replace("%" + key + "%", "");
+                        o1.Replace("%" + key + "%", "");
                     }
 
                 }
@@ -180,8 +180,7 @@ namespace WebSailing
             string o1_ = "";
             bool dqc = true;
             // Splitting on '%' drops every percent sign. A segment holding the "P&S?" marker is a
-            // quoted argument, so "echo %P&S?a b" gives the tokens "echo" and "a b". Without "@",
-            // "%P&S?a b%" is an unknown variable and was removed above.
+            // quoted argument, so "echo %P&S?a b%" gives the tokens "echo" and "a b".
             foreach (string s in o1.Split('%'))
             {
                 

@@ -42,7 +42,7 @@ namespace WebSailing
 				Mdp[1].Next(3);
 				Mdp[2].Next(4);
 				if(f4>f3)Thread.Sleep(f4-f3);
-				this.Invalidate();
+				try{this.Invoke(new MethodInvoker(this.Refresh));}catch(InvalidOperationException){}
 				f++;
 				// Each elapsed second, that second's count goes to the title and restarts.
 				if(f3>=1000)

@@ -43,13 +43,14 @@ namespace WebSailing.Tests
         }
 
         [Fact]
-        public void RedirectionEndsWithTheCommandAndUnknownVariablesAreRemoved()
+        public void RedirectionEndsWithTheCommandAndUnknownVariablesStayForQuoting()
         {
             using (TestProgram program = new TestProgram())
             {
                 Assert.Equal("", program.Run("%x%=echo hi"));
                 Assert.Equal("\r\nx  :  hi", program.Run("var /d"));
-                Assert.Equal("\r\n", program.Run("echo %nope%"));
+                Assert.Equal("\r\na b", program.Run("echo %P&S?a b%"));
+                Assert.Equal("\r\nnope", program.Run("echo %nope%"));
             }
         }
 

@@ -153,12 +153,16 @@ namespace WebSailing.Tests
             FPSTest bench = new FPSTest(new Bitmap(200, 150), 800, 600);
             try
             {
+                bench.Show();
+                TestProgram.WaitFor(() => bench.Text.StartsWith("WSビデオベンチ  FPS="));
+                // Cleared, so the next one-second count shows the bench still drawing.
+                bench.Text = "";
                 TestProgram.WaitFor(() => bench.Text.StartsWith("WSビデオベンチ  FPS="));
                 Assert.True(int.Parse(bench.Text.Substring("WSビデオベンチ  FPS=".Length)) > 0);
             }
             finally
             {
-                bench.Dispose();
+                bench.Close();
             }
         }
 
