@@ -431,13 +431,15 @@ namespace WebSailing
                                                 // File.Open with only a mode asks for read-write
                                                 // access and no sharing, so a read-only or open file
                                                 // fails into the catch.
-                                                Stream fr = File.Open(f, FileMode.Open);
-                                                BinaryReader br = new BinaryReader(fr);
-                                                // Convert.ToInt32 throws for files over int.MaxValue
-                                                // bytes, which also lands in the catch.
-                                                byte[] buf = br.ReadBytes(Convert.ToInt32(br.BaseStream.Length));
-                                                br.Close();
-                                                Echo(Encoding.UTF8.GetString(buf));
+                                                using (Stream fr = File.Open(f, FileMode.Open))
+                                                {
+                                                    BinaryReader br = new BinaryReader(fr);
+                                                    // Convert.ToInt32 throws for files over int.MaxValue
+                                                    // bytes, which also lands in the catch.
+                                                    byte[] buf = br.ReadBytes(Convert.ToInt32(br.BaseStream.Length));
+                                                    br.Close();
+                                                    Echo(Encoding.UTF8.GetString(buf));
+                                                }
                                             }
                                             catch
                                             {
@@ -451,10 +453,13 @@ namespace WebSailing
                                         try
                                         {
 
-                                            Stream fr = File.Open(f, FileMode.Open);
-                                            BinaryReader br = new BinaryReader(fr);
-                                            byte[] buf = br.ReadBytes(Convert.ToInt32(br.BaseStream.Length));
-                                            br.Close();
+                                            byte[] buf;
+                                            using (Stream fr = File.Open(f, FileMode.Open))
+                                            {
+                                                BinaryReader br = new BinaryReader(fr);
+                                                buf = br.ReadBytes(Convert.ToInt32(br.BaseStream.Length));
+                                                br.Close();
+                                            }
 
                                             StringBuilder sb = new StringBuilder();
                                             for (int i = 0; i < buf.Length; i++)
@@ -818,7 +823,7 @@ namespace WebSailing
                                     }
                                     catch
                                     {
-
+                                        Echo("出力に失敗しました");
                                     }
                                 }
                             }
@@ -1007,14 +1012,14 @@ namespace WebSailing
                                             ENIS("状態:待機中");
                                             break;
                                         case OperationalStatus.Down:
-                                            ENIS("状態:送信中");
+                                            ENIS("状態:送信不可");
                                             break;
                                         case OperationalStatus.LowerLayerDown:
-                                            ENIS("状態:インターフェース上で動作中");
+                                            ENIS("状態:下位のインターフェースが停止中");
                                             break;
 
                                         case OperationalStatus.NotPresent:
-                                            ENIS("状態:送信可能");
+                                            ENIS("状態:コンポーネント不足");
                                             break;
 
                                         case OperationalStatus.Testing:
@@ -1026,7 +1031,7 @@ namespace WebSailing
                                             break;
 
                                         case OperationalStatus.Up:
-                                            ENIS("状態:受信中");
+                                            ENIS("状態:送信可能");
                                             break;
 
                                     }
@@ -1297,9 +1302,9 @@ namespace WebSailing
                     // the plugin folder.
                     if (File.Exists(d2 + @"\" + cmd[0] + ".dll"))
                     {
-                        // The check runs on the typed token, before ".dll" is appended to build
-                        // the file name.
-                        if (!cmd[0].Contains("WSE.dll"))
+                        // The check runs on the file name built from the typed token, so
+                        // "WSE" is refused.
+                        if (!(cmd[0] + ".dll").Contains("WSE.dll"))
                         {
                             Assembly assembly = Assembly.LoadFrom(d2 + @"\" + cmd[0] + ".dll");
 
@@ -1368,7 +1373,7 @@ namespace WebSailing
                     }
                     else if (File.Exists(@"C:\WebSailing\Plugin\" + cmd[0] + ".dll"))
                     {
-                        if (!cmd[0].Contains("WSE.dll"))
+                        if (!(cmd[0] + ".dll").Contains("WSE.dll"))
                         {
                             Assembly assembly = Assembly.LoadFrom(@"C:\WebSailing\Plugin\" + cmd[0] + ".dll");
 

@@ -167,15 +167,17 @@ namespace WebSailing
                                                     {
                                                         continue;
                                                     }
-                                                // If the move throws, for example when a file
+                                                // If the copy throws, for example when a file
                                                 // already exists at backupPath, the inner catch
                                                 // skips the entry and the existing file stays in
-                                                // place.
+                                                // place. Missing subfolders are created first.
                                                 if(System.IO.File.Exists(destPath))
                                                     {
-                                                        System.IO.File.Move(destPath,
+                                                        new FileInfo(backupPath).Directory.Create();
+                                                        System.IO.File.Copy(destPath,
                                                                             backupPath);
                                                     }
+                                                    new FileInfo(destPath).Directory.Create();
                                                     zip_entry.ExtractToFile(destPath, true);
                                                 }
                                                 catch

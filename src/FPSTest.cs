@@ -36,8 +36,8 @@ namespace WebSailing
 				// parallelogram.
 				g.DrawImage(this.image,new Point [] {(Point)Mdp[0],(Point)Mdp[1],(Point)Mdp[2]});
 				// The frame is built on backImage first, so offScreen never holds the white fill
-				// without the image.
-				offs.DrawImage(backImage,0,0);
+				// without the image. The lock keeps OnPaint from reading offScreen meanwhile.
+				lock(offScreen)offs.DrawImage(backImage,0,0);
 				Mdp[0].Next(2);
 				Mdp[1].Next(3);
 				Mdp[2].Next(4);
@@ -47,17 +47,22 @@ namespace WebSailing
 				// Each elapsed second, that second's count goes to the title and restarts.
 				if(f3>=1000)
 				{
-					this.Text="WSビデオベンチ  FPS="+f;
+					try{this.Invoke(new MethodInvoker(delegate{this.Text="WSビデオベンチ  FPS="+f;}));}catch(InvalidOperationException){}
 					f1=f2;
 					f=0;
 				}
 			}
+			g.Dispose();
+			offs.Dispose();
+			br.Dispose();
+			bl.Dispose();
+			backImage.Dispose();
 		}
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
-			e.Graphics.DrawImage(offScreen,0,0);
+			lock(offScreen)e.Graphics.DrawImage(offScreen,0,0);
 		}
 
 		public FPSTest(System.Drawing.Image ie,int width,int height)

@@ -399,27 +399,29 @@ namespace WebSailing
         }
         #region IE部分
         /// <summary>
-        /// This copies the selection through the clipboard and then puts back the object saved
-        /// beforehand. The comparison is by reference, not by content. Every call overwrites the
-        /// clipboard for a moment, and that includes each context-menu opening.
+        /// This copies the selection through the clipboard and then puts back a copy of every
+        /// format the clipboard held beforehand. The clipboard is emptied before the copy, so text
+        /// found on it afterwards is the selection. Every call overwrites the clipboard for a
+        /// moment, and that includes each context-menu opening.
         /// </summary>
         public string GetSelect()
         {
-            object cbd = new object();
-            if (Clipboard.ContainsText())
+            DataObject cbd = new DataObject();
+            IDataObject old = Clipboard.GetDataObject();
+            if (old != null)
             {
-                cbd = Clipboard.GetDataObject();
+                foreach (string format in old.GetFormats())
+                {
+                    cbd.SetData(format, old.GetData(format));
+                }
             }
+            Clipboard.Clear();
             // The copy command runs against the page document, so text selected outside brows is
             // never seen here.
             brows.Document.ExecCommand("copy", false, null);
-            if (cbd != Clipboard.GetDataObject())
-            {
-                string aaaa = Clipboard.GetText();
-                Clipboard.SetDataObject(cbd);
-                return aaaa;
-            }
-            return string.Empty;
+            string aaaa = Clipboard.GetText();
+            Clipboard.SetDataObject(cbd);
+            return aaaa;
         }
 
         private void Brows_DocumentCompleted_1(object sender, WebBrowserDocumentCompletedEventArgs e)
@@ -830,15 +832,24 @@ namespace WebSailing
                 string ext = Path.GetExtension(sfd.FileName);
                 if (ext == ".jpg")
                 {
-                    GetBmp().Save(sfd.FileName, ImageFormat.Jpeg);
+                    using (Bitmap bmp = GetBmp())
+                    {
+                        bmp.Save(sfd.FileName, ImageFormat.Jpeg);
+                    }
                 }
                 else if (ext == ".png")
                 {
-                    GetBmp().Save(sfd.FileName, ImageFormat.Png);
+                    using (Bitmap bmp = GetBmp())
+                    {
+                        bmp.Save(sfd.FileName, ImageFormat.Png);
+                    }
                 }
                 else
                 {
-                    GetBmp().Save(sfd.FileName, ImageFormat.Bmp);
+                    using (Bitmap bmp = GetBmp())
+                    {
+                        bmp.Save(sfd.FileName, ImageFormat.Bmp);
+                    }
                 }
 
             }
@@ -848,52 +859,58 @@ namespace WebSailing
         /// <summary>
         /// The page is drawn at its full scroll size. The control is hidden, undocked and stripped
         /// of scroll bars first, so the resize to the body's scroll rectangle takes effect and no
-        /// bars are painted. The caller owns the returned Bitmap. Example: a 1200x5000 body gives a
-        /// 32bpp bitmap of 1200*5000*4 = 24,000,000 bytes.
+        /// bars are painted, and restored afterwards. The caller owns the returned Bitmap.
+        /// Example: a 1200x5000 body gives a 32bpp bitmap of 1200*5000*4 = 24,000,000 bytes.
         /// </summary>
         public Bitmap GetBmp()
         {
             // WebBrowserコントロールを隠す
             brows.Visible = false;
 
-            // 表示領域のサイズを全要素が置けるサイズに拡張する
-            brows.Dock = DockStyle.None;
-            brows.ScrollBarsEnabled = false;
-            // This throws if the document or its body is not loaded yet.
-            brows.Width = brows.Document.Body.ScrollRectangle.Width;
-            brows.Height = brows.Document.Body.ScrollRectangle.Height;
+            try
+            {
+                // 表示領域のサイズを全要素が置けるサイズに拡張する
+                brows.Dock = DockStyle.None;
+                brows.ScrollBarsEnabled = false;
+                // This throws if the document or its body is not loaded yet.
+                brows.Width = brows.Document.Body.ScrollRectangle.Width;
+                brows.Height = brows.Document.Body.ScrollRectangle.Height;
 
-            // 描画処理
-            // 描画先Bitmap
-            Bitmap bmp = new Bitmap(brows.Width, brows.Height);
-            // 描画先Bitmapに対するGraphicsオブジェクト
-            Graphics g = Graphics.FromImage(bmp);
-            // デバイスコンテキスト
-            IntPtr hdc = g.GetHdc();
-            // WebBrowserのActiveXインスタンスからIUnknownオブジェクトを取得する
-            IntPtr ptr = Marshal.GetIUnknownForObject(brows.ActiveXInstance);
-            // Bitmapのサイズを描画領域に設定する
-            Rectangle bounds = new Rectangle(0, 0, bmp.Width, bmp.Height);
+                // 描画処理
+                // 描画先Bitmap
+                Bitmap bmp = new Bitmap(brows.Width, brows.Height);
+                // 描画先Bitmapに対するGraphicsオブジェクト
+                Graphics g = Graphics.FromImage(bmp);
+                // デバイスコンテキスト
+                IntPtr hdc = g.GetHdc();
+                // WebBrowserのActiveXインスタンスからIUnknownオブジェクトを取得する
+                IntPtr ptr = Marshal.GetIUnknownForObject(brows.ActiveXInstance);
+                // Bitmapのサイズを描画領域に設定する
+                Rectangle bounds = new Rectangle(0, 0, bmp.Width, bmp.Height);
 
-            // WebBrowserの内容をBitmapに描画する
-            OleDraw(ptr, (int)DVASPECT_CONTENT, hdc, ref bounds);
+                // WebBrowserの内容をBitmapに描画する
+                OleDraw(ptr, (int)DVASPECT_CONTENT, hdc, ref bounds);
 
-            // 生成したIUnknownオブジェクトを解放する
-            Marshal.Release(ptr);
-            // g.Dispose()によりg.GetHdc()で取得したhdcも解放できるらしい・・・のでそのままで良いと思う。
-            g.Dispose();
-            // Setting Dock back to Fill also restores the size, so Width and Height need no
-            // explicit reset.
-            brows.Dock = DockStyle.Fill;
-            brows.Visible = true;
-            brows.ScrollBarsEnabled = true;
-            return bmp;
+                // 生成したIUnknownオブジェクトを解放する
+                Marshal.Release(ptr);
+                // g.Dispose()によりg.GetHdc()で取得したhdcも解放できるらしい・・・のでそのままで良いと思う。
+                g.Dispose();
+                return bmp;
+            }
+            finally
+            {
+                // Setting Dock back to Fill also restores the size, so Width and Height need no
+                // explicit reset. This runs also when drawing throws.
+                brows.Dock = DockStyle.Fill;
+                brows.Visible = true;
+                brows.ScrollBarsEnabled = true;
+            }
         }
         /// <summary>
         /// This captures state for the menu handlers: ttt holds the status text, now and opelement
         /// the element under the cursor, and a the resolved href. A VIDEO element cancels this menu
-        /// and shows videocontext instead. An A element shows linkcontext and returns before the
-        /// image and selection checks.
+        /// and shows videocontext instead. An A element cancels it and shows linkcontext, returning
+        /// before the image and selection checks.
         /// </summary>
         private void ContextMenuStrip1_Opening(object sender, CancelEventArgs e)
         {
@@ -928,6 +945,7 @@ namespace WebSailing
                 }
                 else if (thisele.TagName=="A")
                 {
+                    e.Cancel = true;
                     linkcontext.Show(pt);
                     return;
                 }
@@ -1057,29 +1075,28 @@ namespace WebSailing
         }
 
         /// <summary>
-        /// The video element is replaced with a placeholder image. Every type in the plugin
-        /// assembly that implements VideoViewWS is then created and given the absolute video URL.
-        /// Each type needs a public parameterless constructor, otherwise CreateInstance throws and
-        /// the outer catch skips the remaining types.
+        /// The plugin assembly is loaded first, so a missing or unreadable plugin file leaves the
+        /// page as it is. The video element is then replaced with a placeholder image, and every
+        /// type in the plugin assembly that implements VideoViewWS is created and given the
+        /// absolute video URL. Each type needs a public parameterless constructor, otherwise
+        /// CreateInstance throws and the outer catch skips the remaining types.
         /// </summary>
         private void 再生モードToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (video!=null)
             {
-                if (videotag!=null)
-                {
-                    string img = "";
-                    if (img=="")
-                    {
-                        img = @"http://browser-home.example/NX/Image/videoview.png";
-                    }
-                    videotag.OuterHtml = "<img src=\"" + img + "\"></img>";
-                }
-                // LoadFrom sits outside the try, so a missing or unreadable plugin file throws out
-                // of this handler.
-                var asm = Assembly.LoadFrom(@"C:\WebSailing\APP\DORSAFEN\Video.wsd");
                 try
                 {
+                    var asm = Assembly.LoadFrom(@"C:\WebSailing\APP\DORSAFEN\Video.wsd");
+                    if (videotag!=null)
+                    {
+                        string img = "";
+                        if (img=="")
+                        {
+                            img = @"http://browser-home.example/NX/Image/videoview.png";
+                        }
+                        videotag.OuterHtml = "<img src=\"" + img + "\"></img>";
+                    }
                     // 1 VideoViewWSインターフェースを実装している型のみを対象。
                     foreach (var type in from t in asm.GetTypes()
                                          let intf = t.GetInterfaces().FirstOrDefault(_t => _t == typeof(VideoViewWS))

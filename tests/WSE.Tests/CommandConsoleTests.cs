@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Net.NetworkInformation;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -103,6 +105,11 @@ namespace WebSailing.Tests
                 program.Run("net list interface");
                 TestProgram.WaitFor(() => program.Console.Controls[0].Text.EndsWith(">エンターキーを押して終了"));
                 Assert.Contains("\r\n* [0]  ", program.Console.Controls[0].Text);
+
+                NetworkInterface up = NetworkInterface.GetAllNetworkInterfaces().First(n => n.OperationalStatus == OperationalStatus.Up);
+                program.Run("net info " + up.Name);
+                TestProgram.WaitFor(() => program.Console.Controls[0].Text.Contains("\r\nネットワークアダプタのID:"));
+                Assert.Contains("\r\n状態:送信可能\r\n", program.Console.Controls[0].Text);
             }
         }
 

@@ -17,6 +17,8 @@ namespace WebSailing.Tests
                 Directory.CreateDirectory("source");
                 File.WriteAllText(Path.Combine("source", "a.txt"), "first");
                 File.WriteAllBytes(Path.Combine("source", "b.bin"), bytes);
+                Directory.CreateDirectory(Path.Combine("source", "sub"));
+                File.WriteAllText(Path.Combine("source", "sub", "c.txt"), "deep");
                 Assert.Equal("\r\nwspackは正常に、WS拡張機能パッケージをpack.wsmに作成しました", program.Run("wspack /e source pack.wsm"));
 
                 // Under Mono, "target\a.txt" is one file name beside the folder target.
@@ -26,6 +28,10 @@ namespace WebSailing.Tests
                 Assert.Equal("first", File.ReadAllText(@"target\a.txt"));
                 Assert.Equal(bytes, File.ReadAllBytes(@"target\b.bin"));
                 Assert.Equal("old", File.ReadAllText(TestProgram.Temp + @"\a.txt"));
+                // A file in a subfolder gets its folder, and so does its backup on reinstalling.
+                Assert.Equal("deep", File.ReadAllText(@"target\sub/c.txt"));
+                Assert.Equal("", program.Run("wspack /u pack.wsm target"));
+                Assert.Equal("deep", File.ReadAllText(TestProgram.Temp + @"\sub/c.txt"));
 
                 Assert.Equal("\r\nエラー:ソースディレクトリが存在しません", program.Run("wspack /e nothing pack2.wsm"));
                 Assert.Equal("\r\nエラー:ソースファイルまたは展開先ディレクトリが存在しません", program.Run("wspack /u pack.wsm nothing"));

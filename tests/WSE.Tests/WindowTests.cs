@@ -108,6 +108,32 @@ namespace WebSailing.Tests
         }
 
         [Fact]
+        public void SavingThePageAsAnImageRestoresTheBrowserWhenThereIsNoPage()
+        {
+            using (TestProgram program = new TestProgram())
+            {
+                WebBrowser brows = program.Browser.brows;
+                DockStyle dock = brows.Dock;
+                Assert.Throws<NullReferenceException>(() => program.Browser.GetBmp());
+                Assert.True(brows.Visible);
+                Assert.Equal(dock, brows.Dock);
+                Assert.True(brows.ScrollBarsEnabled);
+            }
+        }
+
+        [Fact]
+        public void VideoViewWithoutThePluginFileReturnsQuietly()
+        {
+            using (WSE wse = new WSE())
+            {
+                // As the page menu leaves it after a right-click on a video.
+                typeof(WSE).GetField("video", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wse, "http://a.example/v.mp4");
+                typeof(WSE).GetMethod("再生モードToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(wse, new object[] { null, EventArgs.Empty });
+            }
+        }
+
+        [Fact]
         public void TheSearchWindowEmbedsInWseAndGetsATab()
         {
             using (TestProgram program = new TestProgram())
@@ -151,6 +177,8 @@ namespace WebSailing.Tests
         {
             // With this image and size the corners never line up in the first 15,000 frames.
             FPSTest bench = new FPSTest(new Bitmap(200, 150), 800, 600);
+            // Makes a title set from the bench's own thread throw, as the debugger does on Windows.
+            Control.CheckForIllegalCrossThreadCalls = true;
             try
             {
                 bench.Show();
@@ -163,6 +191,7 @@ namespace WebSailing.Tests
             finally
             {
                 bench.Close();
+                Control.CheckForIllegalCrossThreadCalls = false;
             }
         }
 
