@@ -38,15 +38,12 @@ namespace WebSailing
         /// Variable name that receives Echo output, or "" to print to the text box.
         /// </summary>
         public string outp = "";
-        string[] ncmd = new string[0];
 
         public Dictionary<string, string> Variables = new Dictionary<string, string>();
         /// <summary>
         /// -1 means no adapter has been selected.
         /// </summary>
         private int netselectindex = -1;
-
-        private bool ent=true;
 
         public CommandConsole()
         {
@@ -55,10 +52,9 @@ namespace WebSailing
 
         private void TextBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 e.Handled = true;
-                ent = false;
                 CMD();
             }else
             {
@@ -74,7 +70,7 @@ namespace WebSailing
 
                 // Backspace at PromptEnd would erase the prompt's last character, so it is
                 // swallowed.
-                if(e.KeyChar == 8 && textBox1.SelectionStart <= PromptEnd)
+                if(e.KeyChar == (char)Keys.Back && textBox1.SelectionStart <= PromptEnd)
                 {
                     e.Handled = true;
                 }
@@ -119,30 +115,31 @@ namespace WebSailing
         {
             // PromptText holds the whole transcript up to and including the last prompt, so
             // removing it leaves only what the user typed after the prompt.
-            string o = textBox1.Text.Replace(PromptText, "");
+            string line = textBox1.Text.Replace(PromptText, "");
             // A leading "@" turns off "%name%=" redirection, variable expansion and "!+DQ"
             // replacement, and keeps quote markers as double quotes.
-            bool o2 = o.StartsWith("@");
+            bool atMode = line.StartsWith("@");
 
             // Recorded before expansion and redirection are stripped, so Up brings back the line
             // as typed.
-            lhis = o;
+            lhis = line;
 
             
             try
             {
-                if (!o2)
+                if (!atMode)
                 {
                     // The single & evaluates both sides, so an empty line makes Substring(0, 1)
                     // throw; the catch below swallows that and the line is parsed with no
                     // redirection.
-                    if (o.Contains("%=") & o.Substring(0, 1) == "%")
+                    if (line.Contains("%=") & line.Substring(0, 1) == "%")
                     {
                         // A leading "%name%=" sends this command's Echo output into
                         // Variables[name]. For example, "%x%=echo hi" gives outp "x", because
-                        // IndexOf("%=") is 2 and the length is 2 - 1 = 1, and o becomes "echo hi".
-                        outp = o.Substring(1, o.IndexOf("%=") - 1);
-                        o = o.Replace("%"+ outp + "%=", "");
+                        // IndexOf("%=") is 2 and the length is 2 - 1 = 1, and line becomes
+                        // "echo hi".
+                        outp = line.Substring(1, line.IndexOf("%=") - 1);
+                        line = line.Replace("%"+ outp + "%=", "");
                     }
                 }
             }
@@ -152,36 +149,36 @@ namespace WebSailing
                 
             }
 
-            string o1 = o;
+            string expanded = line;
 
-            if (!o2)
+            if (!atMode)
             {
                 // The lazy match pairs percent signs left to right, so "%a%-%b%" yields "%a%" and
                 // "%b%" and the "-" stays. Matches are taken from the text before any replacement.
                 // Lookups are case-sensitive, and a missing key throws KeyNotFoundException into
                 // the catch.
-                MatchCollection matches = new Regex("%(.+?)%").Matches(o1);
+                MatchCollection matches = new Regex("%(.+?)%").Matches(expanded);
                 for (int i = 0; i < matches.Count; i++)
                 {
                     string key = matches[i].Value;
                     try
                     {
                         key = key.Replace("%", "");
-                        o1 = o1.Replace("%" + key + "%", Variables[key]);
+                        expanded = expanded.Replace("%" + key + "%", Variables[key]);
                     }
                     catch
                     {
 
-                        o1.Replace("%" + key + "%", "");
+                        expanded.Replace("%" + key + "%", "");
                     }
 
                 }
             }
-            string o1_ = "";
-            bool dqc = true;
+            string marked = "";
+            bool quoteOpens = true;
             // Splitting on '%' drops every percent sign. A segment holding the "P&S?" marker is a
             // quoted argument, so "echo %P&S?a b%" gives the tokens "echo" and "a b".
-            foreach (string s in o1.Split('%'))
+            foreach (string s in expanded.Split('%'))
             {
                 
 
@@ -190,53 +187,52 @@ namespace WebSailing
                     // Marker segments alternate. The 1st, 3rd, and so on keep their spaces as a
                     // placeholder, while the 2nd, 4th, and so on are split like plain text with
                     // the marker removed.
-                    if (dqc)
+                    if (quoteOpens)
                     {
                         string s1 = s.Replace(" ", "%S_P_A_C_E%");
-                        if (!o2)
+                        if (!atMode)
                         {
-                            o1_ += s1.Replace("P&S?", "");
+                            marked += s1.Replace("P&S?", "");
                         }
                         else
                         {
                             // With a leading "@", a quoted segment keeps a literal double quote
                             // where the marker was.
-                            o1_ += s1.Replace("P&S?", "\"");
+                            marked += s1.Replace("P&S?", "\"");
                         }
                     }
                     else
                     {
 
-                        o1_ += s.Replace("P&S?", "").Replace(" ", "!+SPACE");
+                        marked += s.Replace("P&S?", "").Replace(" ", "!+SPACE");
                     }
 
-                    dqc = !dqc;
+                    quoteOpens = !quoteOpens;
                 }
                 else
                 {
                     // Every space becomes a separator, so runs of spaces give empty tokens. "go
                     // x" splits into "go", "", "x", so cmd.Length is 3 and cmd[1] is "".
-                    o1_ += s.Replace(" ", "!+SPACE");
+                    marked += s.Replace(" ", "!+SPACE");
                 }
             }
 
-            if (o2)
+            if (atMode)
             {
                 // Every "@" in the line is removed, not only the leading one.
-                o1_ = o1_.Replace("@", "");
+                marked = marked.Replace("@", "");
             }
-            if (!o2)
+            if (!atMode)
             {
                 // "!+DQ" stands for a literal double quote in normal mode.
-                o1_ = o1_.Replace("!+DQ", "\"");
+                marked = marked.Replace("!+DQ", "\"");
             }
 
             // Protected spaces are restored only after the '%' split, because the placeholder
             // itself contains percent signs. They survive the next split because the separator is
             // "!+SPACE", not a space.
-            o1_ = o1_.Replace("%S_P_A_C_E%", " ");
-            string[] cmd = o1_.Split(new[] { "!+SPACE" }, StringSplitOptions.None);
-            ncmd = cmd;
+            marked = marked.Replace("%S_P_A_C_E%", " ");
+            string[] cmd = marked.Split(new[] { "!+SPACE" }, StringSplitOptions.None);
             // Split always returns at least one element, so cmd[0] exists. An empty line
             // dispatches "" and reaches the default branch.
             switch (cmd[0].ToLower())
@@ -529,9 +525,9 @@ namespace WebSailing
                         // missing token throws into the silent catch.
                         if (cmd[1] == "/d" || cmd[1] == "/D")
                         {
-                            foreach (KeyValuePair<string, string> kvp1 in Variables)
+                            foreach (KeyValuePair<string, string> variable in Variables)
                             {
-                                Echo(kvp1.Key + "  :  " + kvp1.Value);
+                                Echo(variable.Key + "  :  " + variable.Value);
                             }
                         }
                         else if (cmd[1] == "/a" || cmd[1] == "/A")
@@ -599,7 +595,7 @@ namespace WebSailing
                                         {
                                             int count = 0;
                                             int ecount = 0;
-                                            string saveFolerPath = cmd[3];
+                                            string saveFolderPath = cmd[3];
                                             foreach (ZipArchiveEntry entry1 in archive.Entries)
                                             {
                                                 
@@ -614,9 +610,9 @@ namespace WebSailing
                                                         // Each result is checked on its own, so a name with
                                                         // ".." segments cannot write or back up outside
                                                         // either folder, and such entries count as failures.
-                                                        string destPath = saveFolerPath + @"\" + entry1.FullName;
+                                                        string destPath = saveFolderPath + @"\" + entry1.FullName;
                                                         string backupPath = @"C:\WebSailing\UserData\temp\" + entry1.FullName;
-                                                        if (!IsInsideFolder(saveFolerPath, destPath) || !IsInsideFolder(@"C:\WebSailing\UserData\temp", backupPath))
+                                                        if (!IsInsideFolder(saveFolderPath, destPath) || !IsInsideFolder(@"C:\WebSailing\UserData\temp", backupPath))
                                                         {
                                                             ecount++;
                                                             continue;
@@ -777,7 +773,7 @@ namespace WebSailing
                                         {
                                             int count = 0;
                                             int ecount = 0;
-                                            string saveFolerPath = cmd[3];
+                                            string saveFolderPath = cmd[3];
                                             foreach (ZipArchiveEntry entry1 in archive.Entries)
                                             {
 
@@ -788,9 +784,9 @@ namespace WebSailing
                                                 {
                                                     try
                                                     {
-                                                        string destPath = saveFolerPath + @"\" + entry1.FullName;
+                                                        string destPath = saveFolderPath + @"\" + entry1.FullName;
                                                         string backupPath = @"C:\WebSailing\UserData\temp\" + entry1.FullName;
-                                                        if (!IsInsideFolder(saveFolerPath, destPath) || !IsInsideFolder(@"C:\WebSailing\UserData\temp", backupPath))
+                                                        if (!IsInsideFolder(saveFolderPath, destPath) || !IsInsideFolder(@"C:\WebSailing\UserData\temp", backupPath))
                                                         {
                                                             ecount++;
                                                             continue;
@@ -965,12 +961,13 @@ namespace WebSailing
                                 break;
                             }
                                 
-                                    // Runs on a thread-pool thread, and output goes through ENIS
-                                    // to reach the UI thread. CMD echoes the next prompt before
-                                    // this finishes, so the report appears after the prompt.
+                                    // Runs on a thread-pool thread, and output goes through
+                                    // EchoOnUIThread to reach the UI thread. CMD echoes the next
+                                    // prompt before this finishes, so the report appears after the
+                                    // prompt.
                                     Task.Run(() =>
                                     {
-                                    ENIS(
+                                    EchoOnUIThread(
                                         "WebSailing ネットワークマネージャ バージョン1.0.0 (c)DORSAFEN");
                                     Stopwatch sw = new Stopwatch();
                                     sw.Start();
@@ -997,48 +994,48 @@ namespace WebSailing
                                     // why cmd[2] is safe to use in this message.
                                     if (nic == null)
                                     {
-                                        ENIS("エラー:ネットワークインターフェイス:" + cmd[2] + "は存在しません");
+                                        EchoOnUIThread("エラー:ネットワークインターフェイス:" + cmd[2] + "は存在しません");
                                     }
 
                                     if (nic != null)
                                     {
                                         
                                     
-                                    ENIS("対象の決定:WebSailingネットワークマネージャはネットワークインターフェイス:" + nic.Name + "に対して検証を開始します");
+                                    EchoOnUIThread("対象の決定:WebSailingネットワークマネージャはネットワークインターフェイス:" + nic.Name + "に対して検証を開始します");
 
                                     switch (nic.OperationalStatus)
                                     {
                                         case OperationalStatus.Dormant:
-                                            ENIS("状態:待機中");
+                                            EchoOnUIThread("状態:待機中");
                                             break;
                                         case OperationalStatus.Down:
-                                            ENIS("状態:送信不可");
+                                            EchoOnUIThread("状態:送信不可");
                                             break;
                                         case OperationalStatus.LowerLayerDown:
-                                            ENIS("状態:下位のインターフェースが停止中");
+                                            EchoOnUIThread("状態:下位のインターフェースが停止中");
                                             break;
 
                                         case OperationalStatus.NotPresent:
-                                            ENIS("状態:コンポーネント不足");
+                                            EchoOnUIThread("状態:コンポーネント不足");
                                             break;
 
                                         case OperationalStatus.Testing:
-                                            ENIS("状態:テスト中");
+                                            EchoOnUIThread("状態:テスト中");
                                             break;
 
                                         case OperationalStatus.Unknown:
-                                            ENIS("状態:不明");
+                                            EchoOnUIThread("状態:不明");
                                             break;
 
                                         case OperationalStatus.Up:
-                                            ENIS("状態:送信可能");
+                                            EchoOnUIThread("状態:送信可能");
                                             break;
 
                                     }
-                                    ENIS("ネットワークアダプタのID:" + nic.Id);
-                                    ENIS("説明:" + nic.Description);
+                                    EchoOnUIThread("ネットワークアダプタのID:" + nic.Id);
+                                    EchoOnUIThread("説明:" + nic.Description);
                                     // Speed is reported in bits per second.
-                                    ENIS("速度:" + nic.Speed.ToString());
+                                    EchoOnUIThread("速度:" + nic.Speed.ToString());
 
 
                                     IPInterfaceProperties ips = nic.GetIPProperties();
@@ -1048,62 +1045,62 @@ namespace WebSailing
                                         foreach (UnicastIPAddressInformation uaip in ips.UnicastAddresses)
                                         {
 
-                                            ENIS("ユニキャストアドレス:" + uaip.Address);
-                                            ENIS("IPv4マスク:" + uaip.IPv4Mask);
-                                            ENIS("一時的なIPアドレス:" + uaip.IsTransient);
+                                            EchoOnUIThread("ユニキャストアドレス:" + uaip.Address);
+                                            EchoOnUIThread("IPv4マスク:" + uaip.IPv4Mask);
+                                            EchoOnUIThread("一時的なIPアドレス:" + uaip.IsTransient);
                                         }
 
                                         foreach (IPAddress dns in ips.DnsAddresses)
                                         {
-                                            ENIS("DNS:" + dns.ToString());
+                                            EchoOnUIThread("DNS:" + dns.ToString());
 
                                         }
                                         foreach (IPAddress dhcp in ips.DhcpServerAddresses)
                                         {
-                                            ENIS("DHCP:" + dhcp.ToString());
+                                            EchoOnUIThread("DHCP:" + dhcp.ToString());
 
                                         }
 
                                         foreach (GatewayIPAddressInformation gateway in ips.GatewayAddresses)
                                         {
-                                            ENIS("ゲートウェイ:" + gateway.Address);
+                                            EchoOnUIThread("ゲートウェイ:" + gateway.Address);
                                         }
 
                                         foreach (IPAddress wins in ips.WinsServersAddresses)
                                         {
-                                            ENIS("WINS:" + wins.ToString());
+                                            EchoOnUIThread("WINS:" + wins.ToString());
 
                                         }
                                     }
                                     else
                                     {
-                                        ENIS("スキップ:IPインターフェイスはNULLです");
+                                        EchoOnUIThread("スキップ:IPインターフェイスはNULLです");
                                     }
                                     if (nic.Supports(NetworkInterfaceComponent.IPv4))
                                     {
-                                        ENIS("このネットワークインターフェイスはIPv4をサポートしています");
+                                        EchoOnUIThread("このネットワークインターフェイスはIPv4をサポートしています");
                                         IPv4InterfaceStatistics ipstat = nic.GetIPv4Statistics();
 
-                                        ENIS("受信バイト数:"+ipstat.BytesReceived);
-                                        ENIS("送信バイト数:" + ipstat.BytesSent);
-                                        ENIS("受信したユニキャストパケット数:" + ipstat.UnicastPacketsReceived);
-                                        ENIS("送信したユニキャストパケット数:" + ipstat.UnicastPacketsSent);
+                                        EchoOnUIThread("受信バイト数:"+ipstat.BytesReceived);
+                                        EchoOnUIThread("送信バイト数:" + ipstat.BytesSent);
+                                        EchoOnUIThread("受信したユニキャストパケット数:" + ipstat.UnicastPacketsReceived);
+                                        EchoOnUIThread("送信したユニキャストパケット数:" + ipstat.UnicastPacketsSent);
                                         
                                         
                                     }
                                     else
                                     {
-                                        ENIS("スキップ:このネットワークインターフェイスはIPv4をサポートしていません");
+                                        EchoOnUIThread("スキップ:このネットワークインターフェイスはIPv4をサポートしていません");
                                     }
 
                                     if (nic.Supports(NetworkInterfaceComponent.IPv6))
                                     {
-                                        ENIS("このネットワークインターフェイスはIPv6をサポートしています");
+                                        EchoOnUIThread("このネットワークインターフェイスはIPv6をサポートしています");
 
                                     }
                                     else
                                     {
-                                        ENIS("スキップ:このネットワークインターフェイスはIPv6をサポートしていません");
+                                        EchoOnUIThread("スキップ:このネットワークインターフェイスはIPv6をサポートしていません");
                                     }
 
                                     }
@@ -1111,14 +1108,14 @@ namespace WebSailing
                                     sw.Stop();
                                     if (nic != null)
                                     {
-                                        ENIS("終了:WebSailingネットワークマネージャはネットワークインターフェイス:" + nic.Name + "に対して検証を完了しました");
+                                        EchoOnUIThread("終了:WebSailingネットワークマネージャはネットワークインターフェイス:" + nic.Name + "に対して検証を完了しました");
                                     }else
                                     {
-                                        ENIS("エラー:終了:WebSailingネットワークマネージャはネットワークインターフェイス:" + cmd[2] + "に対して検証を失敗しました");
+                                        EchoOnUIThread("エラー:終了:WebSailingネットワークマネージャはネットワークインターフェイス:" + cmd[2] + "に対して検証を失敗しました");
                                     }
-                                    ENIS("この操作にかかった時間:" + sw.ElapsedMilliseconds + "ミリ秒");
+                                    EchoOnUIThread("この操作にかかった時間:" + sw.ElapsedMilliseconds + "ミリ秒");
                                     sw = null;
-                                    ENIS("WebSailingネットワークマネージャによる検査が終了しました");
+                                    EchoOnUIThread("WebSailingネットワークマネージャによる検査が終了しました");
                                     });
                                 
                             }
@@ -1133,7 +1130,7 @@ namespace WebSailing
                                     Task.Run(() =>
                                     {
                                         int id = 0;
-                                        ENIS("  番号   名前\r\n--------------------");
+                                        EchoOnUIThread("  番号   名前\r\n--------------------");
                                         NetworkInterface[] nics = NetworkInterface.GetAllNetworkInterfaces();
                                         foreach(NetworkInterface nic in nics)
                                         {
@@ -1144,10 +1141,10 @@ namespace WebSailing
                                             {
                                                 selectstr = "* ";
                                             }
-                                            ENIS(selectstr + "[" + id + "]  " + nic.Name);
+                                            EchoOnUIThread(selectstr + "[" + id + "]  " + nic.Name);
                                             id++;
                                         }
-                                        ENIS(">エンターキーを押して終了");
+                                        EchoOnUIThread(">エンターキーを押して終了");
                                     });
                                 }
                             }
@@ -1209,7 +1206,7 @@ namespace WebSailing
                         }
                         else
                         {
-                            Echo("コマンドオプション" + o.Replace("net", "") + "は無効です");
+                            Echo("コマンドオプション" + line.Replace("net", "") + "は無効です");
 
                         }
                     }
@@ -1295,18 +1292,15 @@ namespace WebSailing
                 default:
 
 
-
-                    string d2 = CurrentDirectory;
-
                     // A DLL named after the command in the current directory takes precedence over
                     // the plugin folder.
-                    if (File.Exists(d2 + @"\" + cmd[0] + ".dll"))
+                    if (File.Exists(CurrentDirectory + @"\" + cmd[0] + ".dll"))
                     {
                         // The check runs on the file name built from the typed token, so
                         // "WSE" is refused.
                         if (!(cmd[0] + ".dll").Contains("WSE.dll"))
                         {
-                            Assembly assembly = Assembly.LoadFrom(d2 + @"\" + cmd[0] + ".dll");
+                            Assembly assembly = Assembly.LoadFrom(CurrentDirectory + @"\" + cmd[0] + ".dll");
 
 
                             try
@@ -1320,9 +1314,7 @@ namespace WebSailing
                                     Type iType = type.GetInterfaces().FirstOrDefault((_t) => _t == typeof(WSPlugin.WPlugin));
                                     if (iType == null) continue;
 
-                                    var instance = Activator.CreateInstance(type);
-
-                                    WSPlugin.WPlugin plugin1 = (WSPlugin.WPlugin)instance;
+                                    WSPlugin.WPlugin plugin = (WSPlugin.WPlugin)Activator.CreateInstance(type);
                                         // When this marker file exists, plugin exceptions are not
                                         // caught here and fall to the outer catch, which reports a
                                         // load failure instead.
@@ -1330,7 +1322,7 @@ namespace WebSailing
                                         {
                                             try
                                             {
-                                                string otpt = "";
+                                                string arguments = "";
                                                 // Arguments are every token not equal to the command
                                                 // name, each followed by a space. "foo a b" passes
                                                 // "a b ", and "foo x foo" passes "x ".
@@ -1338,27 +1330,27 @@ namespace WebSailing
                                                 {
                                                     if (s != cmd[0])
                                                     {
-                                                        otpt += s + " ";
+                                                        arguments += s + " ";
                                                     }
                                                 }
-                                                Echo(plugin1.Main(otpt));
+                                                Echo(plugin.Main(arguments));
                                             }
                                             catch
                                             {
-                                                Echo("プラグインの実行に失敗しました(" + plugin1.Name + ")");
+                                                Echo("プラグインの実行に失敗しました(" + plugin.Name + ")");
                                             }
                                         }
                                         else
                                         {
-                                            string otpt = "";
+                                            string arguments = "";
                                             foreach (string s in cmd)
                                             {
                                                 if (s != cmd[0])
                                                 {
-                                                    otpt += s + " ";
+                                                    arguments += s + " ";
                                                 }
                                             }
-                                            Echo(plugin1.Main(otpt));
+                                            Echo(plugin.Main(arguments));
                                         }
 
                                 }
@@ -1385,39 +1377,37 @@ namespace WebSailing
                                     Type iType = type.GetInterfaces().FirstOrDefault((_t) => _t == typeof(WSPlugin.WPlugin));
                                     if (iType == null) continue;
 
-                                    var instance = Activator.CreateInstance(type);
-
-                                    WSPlugin.WPlugin plugin1 = (WSPlugin.WPlugin)instance;
+                                    WSPlugin.WPlugin plugin = (WSPlugin.WPlugin)Activator.CreateInstance(type);
                                     if (!File.Exists(@"C:\WebSailing\APP\DORSAFEN\COM\dvi.wsd"))
                                     {
                                         try
                                         {
-                                            string otpt = "";
+                                            string arguments = "";
                                             foreach (string s in cmd)
                                             {
                                                 if (s != cmd[0])
                                                 {
-                                                    otpt += s + " ";
+                                                    arguments += s + " ";
                                                 }
                                             }
-                                            Echo(plugin1.Main(otpt));
+                                            Echo(plugin.Main(arguments));
                                         }
                                         catch
                                         {
-                                            Echo("プラグインの実行に失敗しました(" + plugin1.Name + ")");
+                                            Echo("プラグインの実行に失敗しました(" + plugin.Name + ")");
                                         }
                                     }
                                     else
                                     {
-                                        string otpt = "";
+                                        string arguments = "";
                                         foreach (string s in cmd)
                                         {
                                             if (s != cmd[0])
                                             {
-                                                otpt += s + " ";
+                                                arguments += s + " ";
                                             }
                                         }
-                                        Echo(plugin1.Main(otpt));
+                                        Echo(plugin.Main(arguments));
                                     }
 
                                 }
@@ -1432,7 +1422,7 @@ namespace WebSailing
                     }
                     else
                     {
-                        Echo("'" + o + "'は有効なコマンドまたは操作可能なプログラム、有効なバッチファイルではありません");
+                        Echo("'" + line + "'は有効なコマンドまたは操作可能なプログラム、有効なバッチファイルではありません");
                     }
 
 
@@ -1453,7 +1443,7 @@ namespace WebSailing
 
         }
 
-        public void ENIS(string msg)
+        public void EchoOnUIThread(string msg)
         {
             // Invoke blocks the worker until the UI thread has appended the line, so lines keep
             // their order.
@@ -1508,9 +1498,9 @@ namespace WebSailing
             }
         }
 
-        public void Echo(string msg,bool l)
+        public void Echo(string msg,bool newLine)
         {
-            if (l == true)
+            if (newLine == true)
             {
                 Echo(msg);
             }else
