@@ -48,18 +48,16 @@ namespace WebSailing
         }
         private string video;
 
-        private string a;
+        private string link;
 
         private HtmlElement opelement;
 
-        private string ttt;
+        private string statusText;
 
         private HtmlElement now;
 
         private HtmlElement videotag;
         public Uri imageUri;
-        int nowflag = 0;
-        string kgjk;
         private WebClient wc = new WebClient();
 
         /// <summary>
@@ -108,7 +106,6 @@ namespace WebSailing
 
         private void Button1_Click1(object sender, EventArgs e)
         {
-            int a = 0;
         }
 
         private void TrackBar1_ValueChanged1(object sender, EventArgs e)
@@ -141,16 +138,16 @@ namespace WebSailing
 
         private void Brows_StatusTextChanged(object sender, EventArgs e)
         {
-            int outt = 32;
+            int maxLength = 32;
 
-            string aans = "";
-            if (brows.StatusText.Length >= outt)
+            string shortText = "";
+            if (brows.StatusText.Length >= maxLength)
             {
-                aans = brows.StatusText.Substring(0, outt) + "...";
+                shortText = brows.StatusText.Substring(0, maxLength) + "...";
             }
             else
             {
-                aans = brows.StatusText;
+                shortText = brows.StatusText;
             }
         }
 
@@ -220,30 +217,30 @@ namespace WebSailing
             {
             }
             brows.Document.Window.Error += Window_Error;
-            int outt = 12;
+            int maxLength = 12;
 
-            string aans = "";
-            string strn = "";
+            string shortText = "";
+            string title = "";
             if (brows.DocumentTitle == "")
             {
-                strn = brows.Url.ToString();
+                title = brows.Url.ToString();
             }
             else
             {
-                strn = brows.DocumentTitle;
+                title = brows.DocumentTitle;
             }
-            if (strn.Length >= outt)
+            if (title.Length >= maxLength)
             {
-                aans = strn.Substring(0, outt) + "...";
+                shortText = title.Substring(0, maxLength) + "...";
             }
             else
             {
-                aans = strn;
+                shortText = title;
             }
             try
             {
                 // With no parent, this throws, and the catch ignores it.
-                this.Parent.Text = aans;
+                this.Parent.Text = shortText;
             }
             catch
             {
@@ -406,22 +403,22 @@ namespace WebSailing
         /// </summary>
         public string GetSelect()
         {
-            DataObject cbd = new DataObject();
+            DataObject saved = new DataObject();
             IDataObject old = Clipboard.GetDataObject();
             if (old != null)
             {
                 foreach (string format in old.GetFormats())
                 {
-                    cbd.SetData(format, old.GetData(format));
+                    saved.SetData(format, old.GetData(format));
                 }
             }
             Clipboard.Clear();
             // The copy command runs against the page document, so text selected outside brows is
             // never seen here.
             brows.Document.ExecCommand("copy", false, null);
-            string aaaa = Clipboard.GetText();
-            Clipboard.SetDataObject(cbd);
-            return aaaa;
+            string selection = Clipboard.GetText();
+            Clipboard.SetDataObject(saved);
+            return selection;
         }
 
         private void Brows_DocumentCompleted_1(object sender, WebBrowserDocumentCompletedEventArgs e)
@@ -464,34 +461,34 @@ namespace WebSailing
         /// </summary>
         private void コピーしたテキストを使って検索ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string tv;
+            string searchUrl;
             try
             {
                 if (File.Exists(@"C:\WebSailing\Setting\sq.wsd"))
                 {
-                    tv = File.ReadAllText(@"C:\WebSailing\Setting\sq.wsd").Replace("%SQ%", System.Web.HttpUtility.UrlEncode(GetSelect()));
+                    searchUrl = File.ReadAllText(@"C:\WebSailing\Setting\sq.wsd").Replace("%SQ%", System.Web.HttpUtility.UrlEncode(GetSelect()));
                 }
                 else
                 {
-                    tv = "https://www.google.com/search?q=" + System.Web.HttpUtility.UrlEncode(GetSelect());
+                    searchUrl = "https://www.google.com/search?q=" + System.Web.HttpUtility.UrlEncode(GetSelect());
 
                 }
             }
             catch
             {
-                tv = "https://www.google.com/search?q=" + System.Web.HttpUtility.UrlEncode(GetSelect());
+                searchUrl = "https://www.google.com/search?q=" + System.Web.HttpUtility.UrlEncode(GetSelect());
             }
             // When cxs.wsd exists, the URL goes to NewWindow subscribers. Otherwise it opens in an
             // NForm2 embedded as a child control of this one.
             if (File.Exists(@"C:\WebSailing\UserData\cxs.wsd"))
             {
-                OnNewWindow(new NewWindowEventArgs(tv));
+                OnNewWindow(new NewWindowEventArgs(searchUrl));
             }
             else
             {
 
                 NForm2 f = new NForm2();
-                f.webBrowser1.Navigate(tv);
+                f.webBrowser1.Navigate(searchUrl);
                 f.TopLevel = false;
                 this.Controls.Add(f);
                 f.Show();
@@ -552,191 +549,191 @@ namespace WebSailing
         /// </summary>
         public void LoadMouseGestures(ToolStripStatusLabel toolStripStatusLabel1, int mks)
         {
-            string path2 = @"C:\WebSailing\UserData\Gestures\";
-            Dictionary<string, string> bnff = new Dictionary<string, string>();
+            string gestureFolder = @"C:\WebSailing\UserData\Gestures\";
+            Dictionary<string, string> gestures = new Dictionary<string, string>();
             try
             {
-                bnff.Add((System.IO.File.ReadAllText(path2 + @"back.wsd")), "戻る");
+                gestures.Add((System.IO.File.ReadAllText(gestureFolder + @"back.wsd")), "戻る");
 
             }
             catch
             {
-                string bns = "戻る";
+                string gestureName = "戻る";
 
                 try
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + bns + "」の " + "\r\n" + System.IO.File.ReadAllText(path2 + @"back.wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + gestureName + "」の " + "\r\n" + System.IO.File.ReadAllText(gestureFolder + @"back.wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 catch
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + bns + "」");
-                }
-            }
-            try
-            {
-
-
-                bnff.Add((System.IO.File.ReadAllText(path2 + @"fowerd.wsd")), "進む");
-
-            }
-            catch
-            {
-                string bns = "進む";
-                string fn = "fowerd";
-
-                try
-                {
-                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + bns + "」の " + "\r\n" + System.IO.File.ReadAllText(path2 + fn + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                }
-                catch
-                {
-                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + bns + "」");
-                }
-            }
-            try
-            {
-                bnff.Add((System.IO.File.ReadAllText(path2 + @"close.wsd")), "閉じる");
-            }
-            catch
-            {
-                string bns = "閉じる";
-                string fn = "close";
-
-                try
-                {
-                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + bns + "」の " + "\r\n" + System.IO.File.ReadAllText(path2 + fn + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                }
-                catch
-                {
-                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + bns + "」");
+                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + gestureName + "」");
                 }
             }
             try
             {
 
-                bnff.Add((System.IO.File.ReadAllText(path2 + @"new.wsd")), "新規");
+
+                gestures.Add((System.IO.File.ReadAllText(gestureFolder + @"fowerd.wsd")), "進む");
 
             }
             catch
             {
-                string cv = "新規";
-                string fn = @"new";
+                string gestureName = "進む";
+                string fileName = "fowerd";
 
                 try
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + cv + "」の " + "\r\n" + System.IO.File.ReadAllText(path2 + fn + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + gestureName + "」の " + "\r\n" + System.IO.File.ReadAllText(gestureFolder + fileName + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 catch
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + cv + "」");
+                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + gestureName + "」");
                 }
             }
             try
             {
-                bnff.Add(File.ReadAllText(path2 + @"reflesh.wsd"), @"更新");
+                gestures.Add((System.IO.File.ReadAllText(gestureFolder + @"close.wsd")), "閉じる");
             }
             catch
             {
-                string bns = "更新";
-                string fn = "reflesh";
+                string gestureName = "閉じる";
+                string fileName = "close";
 
                 try
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + bns + "」の " + "\r\n" + System.IO.File.ReadAllText(path2 + fn + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + gestureName + "」の " + "\r\n" + System.IO.File.ReadAllText(gestureFolder + fileName + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 catch
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + bns + "」");
+                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + gestureName + "」");
                 }
             }
             try
             {
-                bnff.Add(File.ReadAllText(path2 + @"allreflesh.wsd"), @"すべてのタブで更新");
+
+                gestures.Add((System.IO.File.ReadAllText(gestureFolder + @"new.wsd")), "新規");
+
             }
             catch
             {
-                string bns = "すべてのタブで更新";
-                string fn = "allreflesh";
+                string gestureName = "新規";
+                string fileName = @"new";
 
                 try
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + bns + "」の " + "\r\n" + System.IO.File.ReadAllText(path2 + fn + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + gestureName + "」の " + "\r\n" + System.IO.File.ReadAllText(gestureFolder + fileName + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 catch
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + bns + "」");
+                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + gestureName + "」");
                 }
             }
             try
             {
-                bnff.Add(System.IO.File.ReadAllText(path2 + @"tabL.wsd"), @"左のタブへ");
+                gestures.Add(File.ReadAllText(gestureFolder + @"reflesh.wsd"), @"更新");
             }
             catch
             {
-                string bns = "左のタブへ";
-                string fn = "tabL";
+                string gestureName = "更新";
+                string fileName = "reflesh";
 
                 try
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + bns + "」の " + "\r\n" + System.IO.File.ReadAllText(path2 + fn + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + gestureName + "」の " + "\r\n" + System.IO.File.ReadAllText(gestureFolder + fileName + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 catch
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + bns + "」");
+                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + gestureName + "」");
                 }
             }
             try
             {
-                bnff.Add(File.ReadAllText(path2 + @"tabR.wsd"), @"右のタブへ");
+                gestures.Add(File.ReadAllText(gestureFolder + @"allreflesh.wsd"), @"すべてのタブで更新");
             }
             catch
             {
-                string bns = "右のタブへ";
-                string fn = "tabR";
+                string gestureName = "すべてのタブで更新";
+                string fileName = "allreflesh";
 
                 try
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + bns + "」の " + "\r\n" + System.IO.File.ReadAllText(path2 + fn + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + gestureName + "」の " + "\r\n" + System.IO.File.ReadAllText(gestureFolder + fileName + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 catch
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + bns + "」");
+                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + gestureName + "」");
                 }
             }
             try
             {
-                bnff.Add(File.ReadAllText(path2 + @"WtabL.wsd"), @"左端のタブへ");
+                gestures.Add(System.IO.File.ReadAllText(gestureFolder + @"tabL.wsd"), @"左のタブへ");
             }
             catch
             {
-                string bns = "左端のタブへ";
-                string fn = "WtabL";
+                string gestureName = "左のタブへ";
+                string fileName = "tabL";
 
                 try
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + bns + "」の " + "\r\n" + System.IO.File.ReadAllText(path2 + fn + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + gestureName + "」の " + "\r\n" + System.IO.File.ReadAllText(gestureFolder + fileName + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 catch
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + bns + "」");
+                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + gestureName + "」");
                 }
             }
             try
             {
-                bnff.Add(File.ReadAllText(path2 + @"WtabR.wsd"), @"右端のタブへ");
+                gestures.Add(File.ReadAllText(gestureFolder + @"tabR.wsd"), @"右のタブへ");
             }
             catch
             {
-                string bns = "右端のタブへ";
-                string fn = "WtabR";
+                string gestureName = "右のタブへ";
+                string fileName = "tabR";
 
                 try
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + bns + "」の " + "\r\n" + System.IO.File.ReadAllText(path2 + fn + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + gestureName + "」の " + "\r\n" + System.IO.File.ReadAllText(gestureFolder + fileName + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 catch
                 {
-                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + bns + "」");
+                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + gestureName + "」");
+                }
+            }
+            try
+            {
+                gestures.Add(File.ReadAllText(gestureFolder + @"WtabL.wsd"), @"左端のタブへ");
+            }
+            catch
+            {
+                string gestureName = "左端のタブへ";
+                string fileName = "WtabL";
+
+                try
+                {
+                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + gestureName + "」の " + "\r\n" + System.IO.File.ReadAllText(gestureFolder + fileName + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                catch
+                {
+                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + gestureName + "」");
+                }
+            }
+            try
+            {
+                gestures.Add(File.ReadAllText(gestureFolder + @"WtabR.wsd"), @"右端のタブへ");
+            }
+            catch
+            {
+                string gestureName = "右端のタブへ";
+                string fileName = "WtabR";
+
+                try
+                {
+                    System.Windows.Forms.MessageBox.Show("エラー：マウスジェスチャエラー" + "\r\n" + "マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "「" + gestureName + "」の " + "\r\n" + System.IO.File.ReadAllText(gestureFolder + fileName + @".wsd") + "\r\n" + "ジェスチャは他のジェスチャですでに定義されています", "WebSailing -マウスジェスチャ -エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                catch
+                {
+                    System.Windows.Forms.MessageBox.Show("エラー: マウスジェスチャの起動中にエラーが発生しました" + "\r\n" + "設定を読み込めませんジェスチャ「" + gestureName + "」");
                 }
             }
             if (!File.Exists(@"C:\WebSailing\UserData\mgp.wsd"))
@@ -889,7 +886,7 @@ namespace WebSailing
                 Rectangle bounds = new Rectangle(0, 0, bmp.Width, bmp.Height);
 
                 // WebBrowserの内容をBitmapに描画する
-                OleDraw(ptr, (int)DVASPECT_CONTENT, hdc, ref bounds);
+                OleDraw(ptr, DVASPECT_CONTENT, hdc, ref bounds);
 
                 // 生成したIUnknownオブジェクトを解放する
                 Marshal.Release(ptr);
@@ -907,15 +904,15 @@ namespace WebSailing
             }
         }
         /// <summary>
-        /// This captures state for the menu handlers: ttt holds the status text, now and opelement
-        /// the element under the cursor, and a the resolved href. A VIDEO element cancels this menu
-        /// and shows videocontext instead. An A element cancels it and shows linkcontext, returning
-        /// before the image and selection checks.
+        /// This captures state for the menu handlers: statusText holds the status text, now and
+        /// opelement the element under the cursor, and link the resolved href. A VIDEO element
+        /// cancels this menu and shows videocontext instead. An A element cancels it and shows
+        /// linkcontext, returning before the image and selection checks.
         /// </summary>
         private void ContextMenuStrip1_Opening(object sender, CancelEventArgs e)
         {
-            ttt = brows.StatusText;
-            新規タブで開くToolStripMenuItem.Enabled = IsUrl(ttt);
+            statusText = brows.StatusText;
+            新規タブで開くToolStripMenuItem.Enabled = IsUrl(statusText);
             HtmlElement thisele;
             Point pt = Cursor.Position;
             thisele = brows.Document.GetElementFromPoint(brows.PointToClient(pt));
@@ -925,10 +922,10 @@ namespace WebSailing
             {
                 try
                 {
-                    // a is cleared first, so a failed resolve cannot leave the previous link. An
-                    // element with no href resolves to the current page URL itself.
-                    a = "";
-                    a = new System.Uri(this.brows.Url, thisele.GetAttribute("href")).ToString();
+                    // link is cleared first, so a failed resolve cannot leave the previous link.
+                    // An element with no href resolves to the current page URL itself.
+                    link = "";
+                    link = new System.Uri(this.brows.Url, thisele.GetAttribute("href")).ToString();
                 }
                 catch
                 {
@@ -1104,15 +1101,14 @@ namespace WebSailing
                                          select t)
                     {
                         // 2 生成。
-                        var bns = Activator.CreateInstance(type);
+                        var plugin = Activator.CreateInstance(type);
 
                         // 3 実行。
-                        System.Net.WebClient wc = new System.Net.WebClient();
                         // Run is wrapped per instance, so one failing plugin type does not stop
                         // the others.
                         try
                         {
-                            ((VideoViewWS)bns).Run(video);
+                            ((VideoViewWS)plugin).Run(video);
                         }
                         catch
                         {
@@ -1134,20 +1130,20 @@ namespace WebSailing
 
         private void 開くToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (a!=null)
+            if (link!=null)
             {
 
-                brows.Navigate(a);
+                brows.Navigate(link);
             }
         }
 
         /// <summary>
-        /// toolStripMenuItem9 shares this handler. Both open ttt, the status text captured when the
-        /// menu opened, not the resolved href in a.
+        /// toolStripMenuItem9 shares this handler. Both open statusText, the status text captured
+        /// when the menu opened, not the resolved href in link.
         /// </summary>
         private void 新規タブで開くToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            OnNewWindow(new NewWindowEventArgs(ttt));
+            OnNewWindow(new NewWindowEventArgs(statusText));
         }
         #endregion
         #endregion
@@ -1195,9 +1191,9 @@ namespace WebSailing
             try
             {
             }
-            catch (Exception bns)
+            catch (Exception ex)
             {
-                Console.WriteLine(bns);
+                Console.WriteLine(ex);
             }
         }
 
@@ -1262,18 +1258,17 @@ namespace WebSailing
         private void 名前を付けてこの項目を保存ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // This runs on a thread-pool thread so the blocking GetResponse does not freeze the
-            // UI. ttt is read once at the start, so a later menu opening cannot change the target.
+            // UI. statusText is read once at the start, so a later menu opening cannot change the
+            // target.
             Task.Run(() =>
             {
-                string ans = ttt;
-
-                string url = ans;
+                string url = statusText;
                 HttpWebRequest http = (HttpWebRequest)HttpWebRequest.Create(url);
 
 
 
 
-                string filename = ans;
+                string filename = url;
                 try
                 {
                     // This request is made only to read headers for the file name. WebClient
@@ -1330,7 +1325,7 @@ namespace WebSailing
                         WebClient wc = new WebClient();
                         wc.DownloadFileCompleted += Wc_DownloadFileCompleted1;
                         wc.DownloadProgressChanged += Wc_DownloadProgressChanged;
-                        wc.DownloadFileAsync(new Uri(ans), sfd.FileName);
+                        wc.DownloadFileAsync(new Uri(url), sfd.FileName);
                     }
                 }));
             });
