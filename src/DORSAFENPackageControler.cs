@@ -41,7 +41,7 @@ namespace WebSailing
             //バイナリデータ
             byte[] bytBuffer = new byte[4096];
             //パスワード
-            string target = "PLACEHOLDER_PACKAGE_PASSWORD";
+            string password = "PLACEHOLDER_PACKAGE_PASSWORD";
 
             using (FileStream objFileStreamOut = new FileStream(OutFilePath, FileMode.Create, FileAccess.Write))
             {
@@ -53,10 +53,9 @@ namespace WebSailing
                     objAesManaged.Mode = CipherMode.CBC;
                     objAesManaged.Padding = PaddingMode.PKCS7;
                     //暗号化するパスワード,Saltの生成
-                    Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(target, 16);
-                    byte[] salt = new byte[16];
+                    Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, 16);
                     //Saltの取得
-                    salt = pbkdf2.Salt;
+                    byte[] salt = pbkdf2.Salt;
                     //パスワード加工
                     byte[] key = pbkdf2.GetBytes(16);
                     objAesManaged.Key = key;
@@ -76,7 +75,7 @@ namespace WebSailing
                         {
                             using (FileStream objFileStreamIn = new FileStream(TempFileName, FileMode.Open, FileAccess.Read))
                             {
-                                while ((ch = objFileStreamIn.Read(bytBuffer, 0, 4096)) > 0)
+                                while ((ch = objFileStreamIn.Read(bytBuffer, 0, bytBuffer.Length)) > 0)
                                 {
                                     ds.Write(bytBuffer, 0, ch);
                                 }
@@ -95,12 +94,8 @@ namespace WebSailing
         /// </summary>
         public static bool WSMFileDecript(string FilePath,string DirectoryPath)
         {
-            //バイナリデータのサイズ
-            int ch;
-            //バイナリデータ
-            byte[] bytBuffer = new byte[4096];
             //パスワード
-            string target = "PLACEHOLDER_PACKAGE_PASSWORD";
+            string password = "PLACEHOLDER_PACKAGE_PASSWORD";
             // Case-insensitive, so ".WSM" is accepted. A path with no extension gives "" and is
             // refused.
             if (string.Compare(Path.GetExtension(FilePath), ".wsm", true) != 0)
@@ -133,7 +128,7 @@ namespace WebSailing
                         objFileStreamIn.Read(ReadIV, 0, 16);
                         objAesManaged.IV = ReadIV;
                         //暗号化しているパスワード,Saltからキーを生成
-                        Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(target, Salt);
+                        Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, Salt);
                         //パスワード加工
                         byte[] key = pbkdf2.GetBytes(16);
                         objAesManaged.Key = key;
