@@ -13,12 +13,12 @@ namespace WebSailing
 
 		private void Test_Start()
 		{
-			int f=0,f1=Environment.TickCount;
-			int Width=offScreen.Width,Height=offScreen.Height;
-			MovePoint [] Mdp={new MovePoint(0,0,Width,Height),
-								 new MovePoint(image.Width,image.Height/4,Width,Height),
-								 new MovePoint(image.Width/2,image.Height,Width,Height)};
-			Image backImage = new Bitmap(Width,Height); 
+			int frames=0,secondStart=Environment.TickCount;
+			int width=offScreen.Width,height=offScreen.Height;
+			MovePoint [] corners={new MovePoint(0,0,width,height),
+								 new MovePoint(image.Width,image.Height/4,width,height),
+								 new MovePoint(image.Width/2,image.Height,width,height)};
+			Image backImage = new Bitmap(width,height); 
 			Graphics g=Graphics.FromImage(backImage),
 				offs=Graphics.FromImage(offScreen);
 			Brush br=new SolidBrush(Color.White),
@@ -26,30 +26,30 @@ namespace WebSailing
 
 			while(!this.IsDisposed)
 			{
-				int f2=Environment.TickCount;
-				int f3=f2-f1;
-				// Milliseconds that f frames should take at FPS: at 10000, 0.1 ms each, so 50
+				int now=Environment.TickCount;
+				int elapsed=now-secondStart;
+				// Milliseconds that the frames so far should take at FPS: at 10000, 0.1 ms each, so 50
 				// frames give 5; sleep only when ahead of that.
-				int f4=(int)(f*(1000.0f/FPS));
-				g.FillRectangle(br,0,0,Width,Height);
+				int dueTime=(int)(frames*(1000.0f/FPS));
+				g.FillRectangle(br,0,0,width,height);
 				// Points are upper-left, upper-right and lower-left corners of the drawn
 				// parallelogram.
-				g.DrawImage(this.image,new Point [] {(Point)Mdp[0],(Point)Mdp[1],(Point)Mdp[2]});
+				g.DrawImage(this.image,new Point [] {(Point)corners[0],(Point)corners[1],(Point)corners[2]});
 				// The frame is built on backImage first, so offScreen never holds the white fill
 				// without the image. The lock keeps OnPaint from reading offScreen meanwhile.
 				lock(offScreen)offs.DrawImage(backImage,0,0);
-				Mdp[0].Next(2);
-				Mdp[1].Next(3);
-				Mdp[2].Next(4);
-				if(f4>f3)Thread.Sleep(f4-f3);
+				corners[0].Next(2);
+				corners[1].Next(3);
+				corners[2].Next(4);
+				if(dueTime>elapsed)Thread.Sleep(dueTime-elapsed);
 				try{this.Invoke(new MethodInvoker(this.Refresh));}catch(InvalidOperationException){}
-				f++;
+				frames++;
 				// Each elapsed second, that second's count goes to the title and restarts.
-				if(f3>=1000)
+				if(elapsed>=1000)
 				{
-					try{this.Invoke(new MethodInvoker(delegate{this.Text="WSビデオベンチ  FPS="+f;}));}catch(InvalidOperationException){}
-					f1=f2;
-					f=0;
+					try{this.Invoke(new MethodInvoker(delegate{this.Text="WSビデオベンチ  FPS="+frames;}));}catch(InvalidOperationException){}
+					secondStart=now;
+					frames=0;
 				}
 			}
 			g.Dispose();
@@ -65,13 +65,13 @@ namespace WebSailing
 			lock(offScreen)e.Graphics.DrawImage(offScreen,0,0);
 		}
 
-		public FPSTest(System.Drawing.Image ie,int width,int height)
+		public FPSTest(System.Drawing.Image image,int width,int height)
 		{
 			this.Width=width;
 			this.Height=height;
 			// フォームで、描画処理を自前で行うように設定する。
 			this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
-			this.image=ie;
+			this.image=image;
 			offScreen = new Bitmap(width,height); 
 			Thread test=new Thread(new ThreadStart(Test_Start));
 			test.Start();
